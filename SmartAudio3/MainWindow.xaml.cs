@@ -45,9 +45,7 @@ namespace SmartAudio3
                 this.Closed += new EventHandler(MainWindow_Closed);
                 this.Closing += new CancelEventHandler(MainWindow_Closing);
 
-                SmartAudioApp app;
-
-                app = Application.Current as SmartAudioApp;
+                SmartAudioApp app = Application.Current as SmartAudioApp;
 
                 switch (app.ApplicationController.ApplicationWindowStyle)
                 {
@@ -55,8 +53,7 @@ namespace SmartAudio3
                         Background = Brushes.Transparent;
                         VerticalAlignment = VerticalAlignment.Center;
                         HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
-                        Style style1 = (Style)Resources["WindowsChromeStyle"];
-                        Style = style1;
+                        Style = (Style)Resources["WindowsChromeStyle"];
                         SmartAudioLog.Log("MainWindow::MainWindow()", Severity.Information, "Applied Windows Chrome Style");
                         break;
                     case SmartAudioWindowStyle.RegionWindow:
@@ -75,10 +72,8 @@ namespace SmartAudio3
                         break;
                 }
                 Title = app.ApplicationController.ApplicationName;
-                BitmapFrame frame;
                 Uri uri = new Uri(Path.Combine(Environment.CurrentDirectory, "SADefaultIcon.ico"), UriKind.RelativeOrAbsolute);
-                frame = BitmapFrame.Create(uri);
-                Icon = frame;
+                Icon = BitmapFrame.Create(uri);
             }
             catch (Exception ex)
             {
@@ -127,7 +122,7 @@ namespace SmartAudio3
         }
         #endregion
 
-        #region SystemEvents_DisplaySettingsChanged ()
+        #region OnDisplaySettingsChanged ()
         /// <summary>
         /// Listen for display setting changes
         /// i.e change in resolution
@@ -139,8 +134,6 @@ namespace SmartAudio3
 
             if (currentWidth != _primaryScreenWidth || currentHeight != _primaryScreenHeight)
             {
-                Application app = Application.Current;
-
                 var prevScale = _currentScaleResolution;
 
                 _currentScaleResolution = AutoWindowSizer.AdjustWindowSize(Content as UserControl, this, DefaultWindowWidth, DefaultWindowHeight, _currentScaleResolution, true);
@@ -311,8 +304,7 @@ namespace SmartAudio3
 
                 Initialize(app.ApplicationController, app.AudioFactory);
                 TimeSpan span = new TimeSpan(System.DateTime.Now.Ticks - tick);
-                string str = "Time took to initialize MainWindow " + span.Seconds.ToString() + " seconds";
-                SmartAudioLog.Log("MainWindow::MainWindow_Loaded()", Severity.Information, str );
+                SmartAudioLog.Log("MainWindow::MainWindow_Loaded()", Severity.Information, "Time took to initialize MainWindow " + span.Seconds.ToString() + " seconds");
             }
             catch (Exception ex)
             {
@@ -331,7 +323,6 @@ namespace SmartAudio3
                 SmartAudioApp app = Application.Current as SmartAudioApp;
 
                 System.Windows.Markup.IAddChild controlContainer = Content as System.Windows.Markup.IAddChild;
-                IHandler contentControl = Content as IHandler;
 
                 IApplicationTitleBar titleBar = Content as IApplicationTitleBar;
                 if (titleBar != null)
@@ -342,7 +333,7 @@ namespace SmartAudio3
                 }
               
 
-                AudioClient rootClient = ((AudioClient)audioClientManager.FeatureEnumerator);
+                AudioClient rootClient = audioClientManager.FeatureEnumerator;
                 int ord = 0;
 
                 foreach (AudioClient childItem in rootClient.ChildItemObjects)
@@ -358,7 +349,7 @@ namespace SmartAudio3
                         }
                         if (childItem.IsRootItem == true)
                         {
-                            contentControl = AddFeatureItems((AudioClient)childItem, app.ClientManager);
+                            IHandler contentControl = AddFeatureItems(childItem, app.ClientManager);
                             contentControl.Ordinal = ord;
                             contentControl.AudioClient = childItem;
                             childItem.Tag = contentControl;
@@ -424,7 +415,6 @@ namespace SmartAudio3
                 if (appDir.Length > 0)
                 {
                     appDir = Path.Combine(appDir, "Callario\\SmartAudio3");
-                    FileInfo info = new FileInfo(appDir);
                     if (Directory.Exists(appDir) == false)
                     {
                         System.IO.Directory.CreateDirectory(appDir);
